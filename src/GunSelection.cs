@@ -1,0 +1,354 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Gun selection screen. Gold, cash, unlocks and level all live in PlayerPrefs.
+/// </summary>
+public class GunSelection : MonoBehaviour {
+	public Vector3 offset;
+	public float speed = 2.5f;
+
+	public Transform[] guns;
+	public GameObject[] gunsSpecs, selectedImages;
+	int i;
+	public int[] prices;
+	public GameObject unlockbtn, lockBtn;
+	private int currCarPrice;
+	public Text price, price2, gold, cash, playerLvl;
+	public Image lvlImage;
+	private float lvlImageFill;
+	public GameObject selectbtn, cashDialog, storeDialog, inAppDialog, noAdsDia, yesAdsDia, purchasesFailedDia, purchasesSuccessDia, adsRemoverDia;
+	public Text purchasesSuccText;
+	public GameObject loadingScreenBG;
+	public Image fillImage;
+	private int resumeGunIndex;
+	public GameObject storeGOB, inappGOB, removeAdButton;
+	public Text gunName;
+	private AsyncOperation ao;
+
+    private void Awake() {
+        
+    }
+
+    // Use this for initialization
+    void Start () {
+
+		AdsManager.instance.HideBanner ();
+		// Invoke below runs on scaled time, so a zero timeScale would never fire ShowStoreTut.
+		Time.timeScale = 1;
+    	cashDialog.SetActive(false);
+		noAdsDia.SetActive (false);
+		yesAdsDia.SetActive (false);
+		storeDialog.SetActive (false);
+		inAppDialog.SetActive (false);
+		purchasesSuccessDia.SetActive (false);
+		gunName.text = "Pistol";
+		purchasesFailedDia.SetActive (false);
+		adsRemoverDia.SetActive (false);
+		PlayerPrefs.SetInt ("FirstTime", 1);
+        ActiveCras(0);
+		// Fill is (LockLevels + 1) / 10, in float. LockLevels 3 gives 0.4, and from 9 upward the
+		// bar is full.
+		lvlImageFill =PlayerPrefs.GetInt("LockLevels") + 1;
+		lvlImageFill = lvlImageFill/ 10;
+		lvlImage.fillAmount = lvlImageFill;
+		playerLvl.text = "Lvl " + (PlayerPrefs.GetInt("LockLevels") + 1).ToString ();
+		Invoke ("ShowStoreTut", 1);
+	}
+
+	void ShowStoreTut(){
+		// Shown only while the key is 0. Writing 2 keeps it from appearing again.
+		if (PlayerPrefs.GetInt ("ShowStoreTut") == 0) {
+			PlayerPrefs.SetInt("ShowStoreTut" , 2);
+			storeGOB.SetActive(true);
+		}
+	}
+
+	public void ShowInappTut(){
+		if (PlayerPrefs.GetInt ("ShowInappTut") == 0) {
+			PlayerPrefs.SetInt("ShowInappTut" , 2);
+			inappGOB.SetActive(true);
+		}
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		gold.text = PlayerPrefs.GetInt ("Gold").ToString();
+		cash.text = PlayerPrefs.GetInt ("Cash").ToString();
+        // Wraps the index both ways before prices[i] and the Unlocked key are read.
+        if (i < 0)
+        {
+            i = guns.Length - 1;
+        }
+        if (i == guns.Length)
+        {
+            i = 0;
+        }
+
+		if (currCarPrice == 0 || PlayerPrefs.GetInt ("Unlocked" + i) == i) {
+			price.text = (" ").ToString ();
+			price2.text = (" ").ToString ();
+		} else {
+			price2.text = ("Unlock At").ToString();
+			price.text = currCarPrice.ToString() + " GOLD";
+		}
+		
+        currCarPrice = prices[i];
+        // A gun counts as unlocked when it is free or when "Unlocked"+i holds i. A missing key
+        // reads 0, so gun 0 always passes.
+        if (currCarPrice == 0 || PlayerPrefs.GetInt("Unlocked" + i) == i){
+            unlockbtn.SetActive(false);
+			lockBtn.SetActive(false);
+			selectbtn.SetActive(true);
+        }
+		else{
+			lockBtn.SetActive(true);
+            unlockbtn.SetActive(true);
+			selectbtn.SetActive(false);
+		}
+    }
+
+	public void FreeGold(){
+		HideAllGuns ();
+	}
+
+    /// <summary>
+    /// With too little gold, the store opens instead and nothing is deducted.
+    /// </summary>
+    public void Unlock(){
+		if (PlayerPrefs.GetInt("Gold") >= currCarPrice){
+            PlayerPrefs.SetInt("Gold", PlayerPrefs.GetInt("Gold") - currCarPrice);
+            
+			// Stores the index itself as the value, matching the check in Update.
+			PlayerPrefs.SetInt("Unlocked" + i, i);
+			PlayerPrefs.SetInt ("unlockedLevels", 0);
+        }
+		else{
+			HideAllGuns ();
+			storeDialog.SetActive(true);
+		}
+    }
+
+	public void Ok(){
+		// Dialogs hide the gun models, so the current gun is shown again here.
+		ActiveCras (i);
+		storeDialog.SetActive (false);
+		inAppDialog.SetActive (false);
+		noAdsDia.SetActive (false);
+		adsRemoverDia.SetActive (false);
+		purchasesSuccessDia.SetActive (false);
+		yesAdsDia.SetActive (false);
+		purchasesFailedDia.SetActive (false);
+		cashDialog.SetActive (false);
+	}
+
+	public void Select(){
+		HideAllGuns ();
+		PlayerPrefs.SetInt("SelectedCar" , i);
+	}
+
+	public void PreviousLevel(){
+		AdsManager.instance.ShowUnityAd ();
+		HideAllGuns ();
+		LoadTheLevel (SceneManager.GetActiveScene ().buildIndex - 1);
+	}
+
+	public void LoadTheLevel(int a){
+		loadingScreenBG.gameObject.SetActive (true);
+		fillImage.gameObject.SetActive (true);
+		StartCoroutine (LoadLevelWithRealProgressBar (a));
+	}
+
+	IEnumerator LoadLevelWithRealProgressBar(int a){
+		ao = SceneManager.LoadSceneAsync (a);
+		ao.allowSceneActivation = true;
+		
+		// Async progress holds at 0.9 until activation, so the bar is set to full at that point.
+		while (!ao.isDone) {
+			fillImage.fillAmount = ao.progress;
+			
+			if(ao.progress == 0.9f){
+				fillImage.fillAmount = 1;
+			}
+			yield return null;
+		}
+	}
+
+    /// <summary>
+    /// Makes gun j current and shows only its model, specs and marker. gunsSpecs and selectedImages
+    /// need at least guns.Length entries.
+    /// </summary>
+    public void ActiveCras(int j){
+        i = j;
+        for(int a =0;a< guns.Length; a++){
+            if(a == j){
+                guns[a].gameObject.SetActive(true);
+				gunsSpecs[a].SetActive(true);
+				selectedImages[a].SetActive(true);
+			}
+            else{
+                guns[a].gameObject.SetActive(false);
+				gunsSpecs[a].SetActive(false);
+				selectedImages[a].SetActive(false);
+			}
+        }
+    }
+
+	/// <summary>
+	/// Indices 0 to 4 have names. Any other value shows "Unknown".
+	/// </summary>
+	public void ShowGunName(int j){
+		if (j == 0) {
+			gunName.text = "Pistol";
+		} else if (j == 1) {
+			gunName.text = "MP5";
+		} else if (j == 2) {
+			gunName.text = "M4";
+		} else if (j == 3) {
+			gunName.text = "AK 47";
+		} else if (j == 4) {
+			gunName.text = "ShotGun";
+		} else {
+			gunName.text = "Unknown";
+		}
+	}
+
+	/// <summary>
+	/// Rate is 5 cash per gold, against 4 for 200, 5 for 300 and 6.25 for 400. Without enough cash,
+	/// the cash dialog replaces the store.
+	/// </summary>
+	public void Buy100GoldOffer(){
+		if (PlayerPrefs.GetInt ("Cash") >= 500) {
+			PlayerPrefs.SetInt("Cash" , PlayerPrefs.GetInt("Cash")- 500);
+			PlayerPrefs.SetInt("Gold" , PlayerPrefs.GetInt("Gold") + 100);
+		} else {
+			storeDialog.SetActive(false);
+			inAppDialog.SetActive(false);
+			cashDialog.SetActive(true);
+		}
+	}
+	
+	public void Buy200GoldOffer(){
+		if (PlayerPrefs.GetInt ("Cash") >= 800) {
+			PlayerPrefs.SetInt("Cash" , PlayerPrefs.GetInt("Cash")- 800);
+			PlayerPrefs.SetInt("Gold" , PlayerPrefs.GetInt("Gold") + 200);
+		} else {
+			storeDialog.SetActive(false);
+			inAppDialog.SetActive(false);
+			cashDialog.SetActive(true);
+		}
+	}
+	
+	public void Buy300GoldOffer(){
+		if (PlayerPrefs.GetInt ("Cash") >= 1500) {
+			PlayerPrefs.SetInt("Cash" , PlayerPrefs.GetInt("Cash")- 1500);
+			PlayerPrefs.SetInt("Gold" , PlayerPrefs.GetInt("Gold") + 300);
+		} else {
+			storeDialog.SetActive(false);
+			inAppDialog.SetActive(false);
+			cashDialog.SetActive(true);
+		}
+	}
+	
+	public void Buy400GoldOffer(){
+		if (PlayerPrefs.GetInt ("Cash") >= 2500) {
+			PlayerPrefs.SetInt("Cash" , PlayerPrefs.GetInt("Cash")- 2500);
+			PlayerPrefs.SetInt("Gold" , PlayerPrefs.GetInt("Gold") + 400);
+		} else {
+			storeDialog.SetActive(false);
+			inAppDialog.SetActive(false);
+			cashDialog.SetActive(true);
+		}
+	}
+
+    /// <summary>
+    /// Hides only the models. Specs and selection markers stay as they were.
+    /// </summary>
+    private void HideAllGuns(){
+        for (int a = 0; a < guns.Length; a++){
+            guns[a].gameObject.SetActive(false);
+        }
+    }
+
+	public void ShowStore(){
+		HideAllGuns ();
+		storeDialog.SetActive (true);
+		inAppDialog.SetActive (false);
+		cashDialog.SetActive (false);
+	}
+
+	public void ShowAdsRemover(){
+		HideAllGuns ();
+		adsRemoverDia.SetActive (true);
+		storeDialog.SetActive (false);
+		inAppDialog.SetActive (false);
+		cashDialog.SetActive (false);
+	}
+
+	public void ShowInApPurchases(){
+		HideAllGuns ();
+		storeDialog.SetActive (false);
+		inAppDialog.SetActive (true);
+		cashDialog.SetActive (false);
+	}
+
+	public void Buy100GoldInApp(){
+	}
+
+	public void Buy200GoldInApp(){
+	}
+
+	public void Buy300GoldInApp(){
+	}
+
+	public void Buy400GoldInApp(){
+	}
+
+	public void BuyFirstStory(){
+	}
+
+
+
+	public void BuyNoAdsInApp(){
+	}
+
+	public void PurchasesNotInitialized(){
+		storeDialog.SetActive (false);
+		inAppDialog.SetActive (false);
+		cashDialog.SetActive (false);
+		purchasesFailedDia.SetActive (true);
+		purchasesSuccessDia.SetActive (false);
+	}
+
+	/// <summary>
+	/// The parameter hides the field i. Codes 1 to 6 pick the message, and any other code keeps the
+	/// previous text but still opens the dialog.
+	/// </summary>
+	public void PurchasesSuccessfull(int i){
+		if(i == 1){
+			purchasesSuccText.text = "Congratulations ! you have just purchased 100 Golds";
+		}else if(i == 2){
+			purchasesSuccText.text = "Congratulations ! you have just purchased 200 Golds";
+		}else if(i == 3){
+			purchasesSuccText.text = "Congratulations ! you have just purchased 300 Golds";
+		}else if(i == 4){
+			purchasesSuccText.text = "Congratulations ! you have just purchased 400 Golds";
+		}else if(i == 5){
+			purchasesSuccText.text = "Congratulations ! you have Unlocked the Story 2";
+		}else if(i == 6){
+			purchasesSuccText.text = "Congratulations ! You wont be seeing any Ad now !";
+		}
+		storeDialog.SetActive (false);
+		inAppDialog.SetActive (false);
+		cashDialog.SetActive (false);
+		purchasesSuccessDia.SetActive (true);
+		purchasesFailedDia.SetActive (false);
+	}
+
+	public void RemoveAds(){
+		// Runs the button's check again so it hides once ShowAds is positive.
+		removeAdButton.GetComponent<AdsPurchased> ().Start ();
+	}
+}

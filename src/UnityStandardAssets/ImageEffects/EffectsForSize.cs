@@ -1,0 +1,51 @@
+using UnityEngine;
+using UnityEngine.Rendering;
+
+namespace UnityStandardAssets.ImageEffects
+{
+
+    /// <summary>
+    /// AAMode values are set explicitly, so reordering the members does not change their stored
+    /// numbers.
+    /// </summary>
+    public enum AAMode
+    {
+        FXAA2 = 0,
+        FXAA3Console = 1,
+        FXAA1PresetA = 2,
+        FXAA1PresetB = 3,
+        NFAA = 4,
+        SSAA = 5,
+        DLAA = 6,
+    }
+
+    public enum TweakMode34
+    {
+        Basic = 0,
+        Complex = 1,
+    }
+
+    public enum LensflareStyle34
+    {
+        Ghosting = 0,
+        Anamorphic = 1,
+        Combined = 2,
+    }
+
+    public enum HDRBloomMode
+    {
+        /// <summary>
+        /// Auto is 0, so an unset HDRBloomMode defaults to Auto.
+        /// </summary>
+        Auto = 0,
+        On = 1,
+        Off = 2,
+    }
+
+    public enum BloomScreenBlendMode
+    {
+        Screen = 0,
+        Add = 1,
+    }
+    
+}
