@@ -10,8 +10,7 @@ public class FallFromEnv : MonoBehaviour {
 
         if (other.transform.root.tag == "Player") {
 
-            // This only finds the canvas component and does nothing with it.
-            GameObject.FindGameObjectWithTag("Canvas").GetComponent<UIScript>();
+            GameObject.FindGameObjectWithTag("Canvas").GetComponent<UIScript>().Dia_Failed();
         }
     }
 }

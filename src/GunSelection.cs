@@ -295,23 +295,49 @@ public class GunSelection : MonoBehaviour {
 	}
 
 	public void Buy100GoldInApp(){
+		BuyInApp ("gold100", 1);
 	}
 
 	public void Buy200GoldInApp(){
+		BuyInApp ("gold200", 2);
 	}
 
 	public void Buy300GoldInApp(){
+		BuyInApp ("gold300", 3);
 	}
 
 	public void Buy400GoldInApp(){
+		BuyInApp ("gold400", 4);
 	}
 
 	public void BuyFirstStory(){
+		BuyInApp ("story2", 5);
 	}
 
 
 
 	public void BuyNoAdsInApp(){
+		BuyInApp ("noads", 6);
+	}
+
+	/// <summary>
+	/// Asks the store; unpaid shows the failed dialog. Paid gives the reward, then the message of
+	/// the code: 1 to 4 gold, 5 story 2 (LockLevels at least 8, the end of story 1), 6 no ads.
+	/// </summary>
+	void BuyInApp(string product, int code){
+		if (!Billing.Buy (product)) {
+			PurchasesNotInitialized ();
+			return;
+		}
+		if (code <= 4) {
+			PlayerPrefs.SetInt ("Gold", PlayerPrefs.GetInt ("Gold") + code * 100);
+		} else if (code == 5 && PlayerPrefs.GetInt ("LockLevels") < 8) {
+			PlayerPrefs.SetInt ("LockLevels", 8);
+		} else if (code == 6) {
+			PlayerPrefs.SetInt ("ShowAds", 1);
+			RemoveAds ();
+		}
+		PurchasesSuccessfull (code);
 	}
 
 	public void PurchasesNotInitialized(){

@@ -348,8 +348,6 @@ public class UIScript : MonoBehaviour
             levelTime = 150;
             ShowInfo("Clear all Area from enemies", 3.0f);
         }
-
-        levelTime = 300;
     }
 
     /// <summary>
