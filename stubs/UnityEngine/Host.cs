@@ -28,8 +28,11 @@ namespace UnityEngine
             SceneManagement.SceneManager.StepLoads();
             foreach (MonoBehaviour b in Running().Where(b => !b.started).ToArray())
             {
-                b.started = true;
-                Call(b, "Start");
+                if (b.live)
+                {
+                    b.started = true;
+                    Call(b, "Start");
+                }
             }
             foreach (MonoBehaviour b in Running().Where(b => b.started).ToArray())
             {
@@ -73,6 +76,7 @@ namespace UnityEngine
             }
             invokes.Clear();
             routines.Clear();
+            SceneManagement.SceneManager.loads.Clear();
             Time.time = 0;
             Time.timeScale = 1;
         }

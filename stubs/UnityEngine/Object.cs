@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -140,11 +141,15 @@ namespace UnityEngine
             return gameObject.GetComponent<T>();
         }
 
+        /// <summary>A new component of the same type with this one's public fields, as the inspector would set them.</summary>
         internal Component CopyTo(GameObject owner)
         {
-            Component c = (Component)MemberwiseClone();
+            Component c = (Component)Activator.CreateInstance(GetType());
+            foreach (FieldInfo f in GetType().GetFields().Where(f => !f.IsInitOnly))
+            {
+                f.SetValue(c, f.GetValue(this));
+            }
             c.gameObject = owner;
-            c.awake = c.live = c.started = false;
             return c;
         }
     }

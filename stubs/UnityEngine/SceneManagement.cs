@@ -26,7 +26,7 @@ namespace UnityEngine.SceneManagement
     {
         /// <summary>Set by the host: lays out the objects of the given build index, with their fields set.</summary>
         public static Action<int> layOut;
-        static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
+        internal static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
         static int active;
 
         public static Scene GetActiveScene()

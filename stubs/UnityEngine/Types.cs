@@ -44,8 +44,6 @@ namespace UnityEngine
             Vector3 dir = ua * (float)Math.Cos(angle) + side * ((float)Math.Sin(angle) / side.magnitude);
             return dir * (ma + (mb - ma) * t);
         }
-
-        public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
     }
 
     /// <summary>A rotation kept as its Euler angles in degrees, each in 0 to 360.</summary>
