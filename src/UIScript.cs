@@ -186,18 +186,21 @@ public class UIScript : MonoBehaviour
         else if (SceneManager.GetActiveScene().buildIndex == 21)
         {
             levelTime = 300;
+            score = 500;
   
             ShowInfo("Pulton of Enemy is gathered. Show your skills to kill them", 4.5f);
         }
         else if (SceneManager.GetActiveScene().buildIndex == 22)
         {
             levelTime = 300;
+            score = 500;
            
             ShowInfo("Clear the Building.", 3.5f);
         }
         else if (SceneManager.GetActiveScene().buildIndex == 23)
         {
             levelTime = 300;
+            score = 500;
             
             ShowInfo("There is bomb. Go and Difuse the Bomb before it explodes.", 4.5f);
         }
@@ -361,19 +364,19 @@ public class UIScript : MonoBehaviour
     }
 
 	/// <summary>
-	/// Escape is the Android back key; it only restores time scale. The countdown uses scaled time,
-	/// so it stops while timeScale is 0.
+	/// Escape is the Android back key; it resumes like the resume button, except over the fail
+	/// dialog. The countdown uses scaled time, so it stops while timeScale is 0.
 	/// </summary>
 	void Update ()
     {
-        if (Input.GetKeyDown(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape) && !dia_failed.activeSelf)
         {
-            BtnOk();
+            Btn_Resume();
         }
         levelTime -= Time.deltaTime;
         // This compares against 1 rather than 0 because the display truncates: at 1.4 it shows
-        // "1", and at 0.9 it would show "0", so the level fails there.
-        if(levelTime < 1)
+        // "1", and at 0.9 it would show "0", so the level fails there, once, unless it is won.
+        if(levelTime < 1 && !dia_failed.activeSelf && !dia_success.activeSelf)
         {
             Dia_Failed();
         }

@@ -51,6 +51,8 @@ public class UIScriptTests : SceneTest
         Assert.True(hud.dia_failed.activeSelf);
         Assert.Equal(0, Time.timeScale);
         Assert.StartsWith("Fail:", GameAnalytics.events.Last());
+        Frames(3);
+        Assert.Single(GameAnalytics.events, e => e.StartsWith("Fail:"));
     }
 
     [Fact]
@@ -78,6 +80,8 @@ public class UIScriptTests : SceneTest
         Assert.Equal(250, PlayerPrefs.GetInt("Cash"));
         Assert.True(hud.dia_success.activeSelf && !hud.btn_pause.activeSelf);
         Assert.Equal("Complete:World_01:Stage_01:Current Level is  10:200", GameAnalytics.events.Last());
+        Load(22, null).Dia_Success();
+        Assert.Equal(750, PlayerPrefs.GetInt("Cash"));
     }
 
     [Fact]
