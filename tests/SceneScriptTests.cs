@@ -45,11 +45,11 @@ public class SceneScriptTests : SceneTest
     [Fact]
     public void TheIntroShowsItsObjectsThenLoadsTheNextIndex()
     {
-        sss intro = null;
+        IntroSequence intro = null;
         Time.timeScale = 0;
         Load(0, () =>
         {
-            intro = Scenes.Add<sss>("Intro");
+            intro = Scenes.Add<IntroSequence>("Intro");
             (intro.one, intro.two, intro.three) = (Scenes.Make("One"), Scenes.Make("Two"), Scenes.Make("Three"));
             intro.one.SetActive(false);
             intro.two.SetActive(false);

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Start sets timeScale to 1 because Invoke runs on scaled time, and a 0 carried over from a paused
 /// scene would stop all three calls from firing.
 /// </summary>
-public class sss : MonoBehaviour
+public class IntroSequence : MonoBehaviour
 {
     public GameObject one, two, three;
 
