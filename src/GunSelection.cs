@@ -12,10 +12,10 @@ public class GunSelection : MonoBehaviour {
 
 	public Transform[] guns;
 	public GameObject[] gunsSpecs, selectedImages;
-	int i;
+	int gunIndex;
 	public int[] prices;
 	public GameObject unlockbtn, lockBtn;
-	private int currCarPrice;
+	private int currGunPrice;
 	public Text price, price2, gold, cash, playerLvl;
 	public Image lvlImage;
 	private float lvlImageFill;
@@ -77,28 +77,28 @@ public class GunSelection : MonoBehaviour {
 	void Update () {
 		gold.text = PlayerPrefs.GetInt ("Gold").ToString();
 		cash.text = PlayerPrefs.GetInt ("Cash").ToString();
-        // Wraps the index both ways before prices[i] and the Unlocked key are read.
-        if (i < 0)
+        // Wraps the index both ways before prices[gunIndex] and the Unlocked key are read.
+        if (gunIndex < 0)
         {
-            i = guns.Length - 1;
+            gunIndex = guns.Length - 1;
         }
-        if (i == guns.Length)
+        if (gunIndex == guns.Length)
         {
-            i = 0;
+            gunIndex = 0;
         }
 
-		if (currCarPrice == 0 || PlayerPrefs.GetInt ("Unlocked" + i) == i) {
+		if (currGunPrice == 0 || PlayerPrefs.GetInt ("Unlocked" + gunIndex) == gunIndex) {
 			price.text = (" ").ToString ();
 			price2.text = (" ").ToString ();
 		} else {
 			price2.text = ("Unlock At").ToString();
-			price.text = currCarPrice.ToString() + " GOLD";
+			price.text = currGunPrice.ToString() + " GOLD";
 		}
 		
-        currCarPrice = prices[i];
-        // A gun counts as unlocked when it is free or when "Unlocked"+i holds i. A missing key
-        // reads 0, so gun 0 always passes.
-        if (currCarPrice == 0 || PlayerPrefs.GetInt("Unlocked" + i) == i){
+        currGunPrice = prices[gunIndex];
+        // A gun counts as unlocked when it is free or when "Unlocked"+gunIndex holds gunIndex. A
+        // missing key reads 0, so gun 0 always passes.
+        if (currGunPrice == 0 || PlayerPrefs.GetInt("Unlocked" + gunIndex) == gunIndex){
             unlockbtn.SetActive(false);
 			lockBtn.SetActive(false);
 			selectbtn.SetActive(true);
@@ -118,11 +118,11 @@ public class GunSelection : MonoBehaviour {
     /// With too little gold, the store opens instead and nothing is deducted.
     /// </summary>
     public void Unlock(){
-		if (PlayerPrefs.GetInt("Gold") >= currCarPrice){
-            PlayerPrefs.SetInt("Gold", PlayerPrefs.GetInt("Gold") - currCarPrice);
+		if (PlayerPrefs.GetInt("Gold") >= currGunPrice){
+            PlayerPrefs.SetInt("Gold", PlayerPrefs.GetInt("Gold") - currGunPrice);
             
 			// Stores the index itself as the value, matching the check in Update.
-			PlayerPrefs.SetInt("Unlocked" + i, i);
+			PlayerPrefs.SetInt("Unlocked" + gunIndex, gunIndex);
 			PlayerPrefs.SetInt ("unlockedLevels", 0);
         }
 		else{
@@ -133,7 +133,7 @@ public class GunSelection : MonoBehaviour {
 
 	public void Ok(){
 		// Dialogs hide the gun models, so the current gun is shown again here.
-		ActiveCras (i);
+		ActiveCras (gunIndex);
 		storeDialog.SetActive (false);
 		inAppDialog.SetActive (false);
 		noAdsDia.SetActive (false);
@@ -146,7 +146,7 @@ public class GunSelection : MonoBehaviour {
 
 	public void Select(){
 		HideAllGuns ();
-		PlayerPrefs.SetInt("SelectedCar" , i);
+		PlayerPrefs.SetInt("SelectedCar" , gunIndex);
 	}
 
 	public void PreviousLevel(){
@@ -181,7 +181,7 @@ public class GunSelection : MonoBehaviour {
     /// need at least guns.Length entries.
     /// </summary>
     public void ActiveCras(int j){
-        i = j;
+        gunIndex = j;
         for(int a =0;a< guns.Length; a++){
             if(a == j){
                 guns[a].gameObject.SetActive(true);
@@ -349,8 +349,8 @@ public class GunSelection : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The parameter hides the field i. Codes 1 to 6 pick the message, and any other code keeps the
-	/// previous text but still opens the dialog.
+	/// Codes 1 to 6 pick the message, and any other code keeps the previous text but still opens
+	/// the dialog.
 	/// </summary>
 	public void PurchasesSuccessfull(int i){
 		if(i == 1){
