@@ -88,10 +88,10 @@ public class GunSelection : MonoBehaviour {
         }
 
 		if (currGunPrice == 0 || PlayerPrefs.GetInt ("Unlocked" + gunIndex) == gunIndex) {
-			price.text = (" ").ToString ();
-			price2.text = (" ").ToString ();
+			price.text = " ";
+			price2.text = " ";
 		} else {
-			price2.text = ("Unlock At").ToString();
+			price2.text = "Unlock At";
 			price.text = currGunPrice.ToString() + " GOLD";
 		}
 		
@@ -156,7 +156,7 @@ public class GunSelection : MonoBehaviour {
 	}
 
 	public void LoadTheLevel(int a){
-		loadingScreenBG.gameObject.SetActive (true);
+		loadingScreenBG.SetActive (true);
 		fillImage.gameObject.SetActive (true);
 		StartCoroutine (LoadLevelWithRealProgressBar (a));
 	}

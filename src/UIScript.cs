@@ -388,7 +388,7 @@ public class UIScript : MonoBehaviour
             // This closes about 1.5 × deltaTime of the remaining gap each frame, roughly 2.5% at
             // 60 fps. It eases in without landing exactly, and DollarMethod snaps the image back
             // afterwards.
-            dollarImage.transform.position = Vector3.Slerp(dollarImage.transform.position, dia_cash.transform.GetChild(0).transform.position, Time.deltaTime * 1.5f);
+            dollarImage.transform.position = Vector3.Slerp(dollarImage.transform.position, dia_cash.transform.GetChild(0).position, Time.deltaTime * 1.5f);
         }
 
         cashText.text = cashCounter.ToString();
@@ -475,7 +475,7 @@ public class UIScript : MonoBehaviour
     /// </summary>
     public void LoadTheLevel(int a)
     {
-        loadingScreenBG.gameObject.SetActive(true);
+        loadingScreenBG.SetActive(true);
 
         fillImage.gameObject.SetActive(true);
 
@@ -513,7 +513,7 @@ public class UIScript : MonoBehaviour
     /// </summary>
     public void GiveCash()
     {
-        dollarImage.gameObject.SetActive(true);
+        dollarImage.SetActive(true);
         dollarCheck = true;
         Invoke("DollarMethod", 2.0f);
     }
@@ -529,7 +529,7 @@ public class UIScript : MonoBehaviour
         PlayerPrefs.SetInt("Cash", PlayerPrefs.GetInt("Cash") + howManyCash);
         dollarCheck = false;
         dollarImage.transform.position = dollarPrePos;
-        dollarImage.gameObject.SetActive(false);
+        dollarImage.SetActive(false);
 
     }
 
